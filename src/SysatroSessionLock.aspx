@@ -14,6 +14,19 @@
     <script type="text/javascript">
         var killBtnId = '<%= KillBtn.ClientID %>';
         var getLockBtnId = '<%= GetLockBtn.ClientID %>';
+        function selectchange() {
+            document.getElementById(getLockBtnId).click();
+        }
+        // A row's Kill button: hands the row's hidden values to the page's fields and posts KillBtn
+        document.onclick = function (e) {
+            var row = e.target.parentNode;
+            if (e.target.type != 'button' || e.target.value != 'Kill') return;
+            var fields = { vscHidden: 'vscslnohidden', orasidHiddenRpt: 'orasidHidden', oraSerialHiddenRpt: 'oraSerialHidden',
+                docodeHiddenRpt: 'docodeHidden', tscrnHiddenRpt: 'tscrnHidden', tscwebsessidHiddenRpt: 'tscwebsessionid' };
+            for (var id in fields)
+                document.getElementById(fields[id]).value = row.querySelector('#' + id).value;
+            document.getElementById(killBtnId).click();
+        };
     </script>
 </head>
 <body>
@@ -36,8 +49,8 @@
                <option value="4">Receipt Entry Lock</option>
                <option value="5">Cash Close Generation Lock</option>
            </select>
-             <asp:Button ID="GetLockBtn" runat="server" CssClass="hide" />    
-              <asp:Button ID="KillBtn" runat="server" CssClass="hide" />    
+             <asp:Button ID="GetLockBtn" runat="server" CssClass="hide" OnClick="GetLockBtn_Click" />    
+              <asp:Button ID="KillBtn" runat="server" CssClass="hide" OnClick="KillBtn_Click" />    
              <input type="hidden" runat="server" id="vscslnohidden" /> 
              <input type="hidden" runat="server" id="orasidHidden" /> 
              <input type="hidden" runat="server" id="oraSerialHidden" /> 
@@ -56,7 +69,7 @@
              <asp:Repeater ID="SessionLockSearch" runat="server">
                     <HeaderTemplate>
                     
-                    <body>
+                    <table>
                             
                                 <tr>
                                     <td>
