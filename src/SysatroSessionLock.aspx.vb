@@ -15,11 +15,12 @@ Partial Class IP_SysatroSessionLock
     End Sub
 
     Protected Sub KillBtn_Click(ByVal sender As Object, ByVal e As System.EventArgs)
+        Dim sid As Long = CLng(orasidHidden.Value), serial As Long = CLng(oraSerialHidden.Value)
         Using con As DbConnection = OpenConnection()
-            NewCommand(con, "CALL KILL_SESSION(:sid, :serial)", CLng(orasidHidden.Value), CLng(oraSerialHidden.Value)).ExecuteNonQuery()
+            NewCommand(con, "CALL KILL_SESSION(:sid, :serial)", sid, serial).ExecuteNonQuery()
             NewCommand(con, "DELETE FROM SESSION_LOCK WHERE OPN_ORASID = :sid AND OPN_ORASERIAL = :serial AND VSC_SLNOUNIQ = :vsc" & _
-                " AND DO_CODE = :docode AND TRC_SCREEN = :scrn AND TRC_WEBSESSIONID = :websessid", CLng(orasidHidden.Value), _
-                CLng(oraSerialHidden.Value), CLng(vscslnohidden.Value), docodeHidden.Value, tscrnHidden.Value, tscwebsessionid.Value).ExecuteNonQuery()
+                " AND DO_CODE = :docode AND TRC_SCREEN = :scrn AND TRC_WEBSESSIONID = :websessid", sid, serial, _
+                CLng(vscslnohidden.Value), docodeHidden.Value, tscrnHidden.Value, tscwebsessionid.Value).ExecuteNonQuery()
         End Using
         BindSessionLocks()
     End Sub
