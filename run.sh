@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 site=$PWD/src pg=/usr/lib/postgresql/15/bin
-command -v fastcgi-mono-server4 nginx chromium "$pg/initdb" >/dev/null || { apt-get update
+type -P fastcgi-mono-server4 nginx chromium "$pg/initdb" >/dev/null || { apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-runtime libmono-system-web-extensions4.0-cil mono-fastcgi-server4 nginx-light postgresql-15 chromium; }
 dotnet build -v q SessionLock.csproj
 
